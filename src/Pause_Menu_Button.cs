@@ -23,6 +23,15 @@ public class Pause_Menu_Button : MonoBehaviour {
 			GetComponent<Canvas>().enabled = false;
 		}
 	}
+	void OnGUI () {
+		if (pauseScreen && controls_on) {
+			GUILayout.Label("Move: Horizontal / Vertical axes (WASD or arrow keys)");
+			GUILayout.Label("Look: mouse");
+			GUILayout.Label("Fire: Fire1 (left mouse button)");
+			GUILayout.Label("Interact: E");
+			GUILayout.Label("Pause: Escape");
+		}
+	}
 	public void QuitLevel (){
 		// Toggles timeScale back to 1 before leaving, since a timeScale of 0 would carry over into
 		// the menu scene.
