@@ -34,7 +34,7 @@ static class Program {
 				string text = rest.Substring(space + 1);
 				field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text) : Convert.ChangeType(text, field.FieldType));
 			} else if (line.Trim() != "") {
-				Console.WriteLine("not understood: " + line);
+				Console.WriteLine("not understood, or not on screen now: " + line);
 			}
 		}
 		if (Engine.quit) {

@@ -56,6 +56,7 @@ public class PlayerTests {
 		Game.Run(22);
 		Assert.Equal(3, Charge_Bar.ChargeDisplay);
 		Assert.True(Player.able_to_fire);
+		Assert.Equal("MaterialOn MaterialOn MaterialOn", Game.Lights);
 	}
 
 	[Fact]
