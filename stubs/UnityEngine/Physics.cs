@@ -11,8 +11,9 @@ namespace UnityEngine {
 
 		/// <summary>Whether this box, centred at centre, overlaps the other on every axis but skip_axis.</summary>
 		internal bool Overlaps (Collider other, Vector3 centre, int skip_axis = -1) {
+			Vector3 other_centre = other.transform.position;
 			for (int axis = 0; axis < 3; axis++) {
-				if (axis != skip_axis && Math.Abs(centre[axis] - other.transform.position[axis]) >= (size[axis] + other.size[axis]) / 2) {
+				if (axis != skip_axis && Math.Abs(centre[axis] - other_centre[axis]) >= (size[axis] + other.size[axis]) / 2) {
 					return false;
 				}
 			}
@@ -32,8 +33,9 @@ namespace UnityEngine {
 					}
 					continue;
 				}
-				float enter = Math.Min((low - origin) / step, (high - origin) / step);
-				far = Math.Min(far, Math.Max((low - origin) / step, (high - origin) / step));
+				float to_low = (low - origin) / step, to_high = (high - origin) / step;
+				float enter = Math.Min(to_low, to_high);
+				far = Math.Min(far, Math.Max(to_low, to_high));
 				if (enter > near) {
 					near = enter;
 					normal = Vector3.zero;
