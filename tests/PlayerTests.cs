@@ -68,11 +68,16 @@ public class PlayerTests {
 		Game.Run(100);
 		Assert.True(Game.script.isDead);
 		Assert.True(Game.On("Death Screen"));
+		EscapeDoesNothingAndTheOtherEndingStaysHidden(() => Game.script.isVictory = true, "Victory Screen");
+	}
+
+	/// <summary>Once the game has ended one way, Escape does not pause and the other ending's screen does not show.</summary>
+	static void EscapeDoesNothingAndTheOtherEndingStaysHidden (System.Action other_ending, string other_screen) {
 		Game.Press("Escape");
 		Assert.Equal(1, Time.timeScale);
-		Game.script.isVictory = true;
+		other_ending();
 		Game.Run(1);
-		Assert.False(Game.On("Victory Screen"));
+		Assert.False(Game.On(other_screen));
 	}
 
 	/// <summary>Walks diagonally into the interactable at (±6, -6).</summary>
@@ -102,10 +107,6 @@ public class PlayerTests {
 		Assert.True(Game.script.isVictory);
 		Game.Run(1);
 		Assert.True(Game.On("Victory Screen"));
-		Game.Press("Escape");
-		Assert.Equal(1, Time.timeScale);
-		Game.script.isDead = true;
-		Game.Run(1);
-		Assert.False(Game.On("Death Screen"));
+		EscapeDoesNothingAndTheOtherEndingStaysHidden(() => Game.script.isDead = true, "Death Screen");
 	}
 }
