@@ -44,6 +44,8 @@ public class Enemy : MonoBehaviour {
 			// The agent is sent to the player's current position, not to where they were last
 			// seen.
 			agent.destination = player_object.transform.position;
+			//A new destination does not undo an earlier Stop
+			agent.Resume();
 			//If last known location wasn't found within the timeout
 			//The enemy has lost the player
 			if (Time.time - last_saw_player >= tracking_timeout ) {

@@ -32,5 +32,11 @@ public class EnemyTests {
 		Game.Run(20);
 		Assert.Equal(stopped, enemy.position);
 		Assert.Equal(4.5f, Vector3.Distance(start, stopped), 1);
+		Game.player.transform.position = new Vector3(stopped.x, 1, -3);
+		Game.Run(1);
+		Game.player.transform.position = new Vector3(-9, 1, -5);
+		Vector3 seen_again = enemy.position;
+		Game.Run(20);
+		Assert.Equal(0.6f, Vector3.Distance(seen_again, enemy.position), 1);
 	}
 }

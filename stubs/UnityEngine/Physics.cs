@@ -104,16 +104,20 @@ namespace UnityEngine {
 	public class NavMeshAgent : Behaviour {
 		public float speed;
 		Vector3 target;
-		bool going;
+		bool going, stopped;
 		public Vector3 destination {
 			get => target;
 			set { target = value; going = true; }
 		}
+		/// <summary>Holds the agent until Resume; a new destination does not free it.</summary>
 		public void Stop () {
-			going = false;
+			stopped = true;
+		}
+		public void Resume () {
+			stopped = false;
 		}
 		internal void Step () {
-			if (going) {
+			if (going && !stopped) {
 				transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 			}
 		}
