@@ -28,6 +28,11 @@ public class Player : MonoBehaviour {
 	private float delay;
 	
 	void Start () {
+		// The static rune state outlives a scene load, so each level starts without a rune.
+		GotRune = false;
+		able_to_fire = false;
+		ammo = 0;
+		RuneType = "None";
 	}
 
 	void Update () {

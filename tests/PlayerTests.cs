@@ -43,6 +43,13 @@ public class PlayerTests {
 		Game.Hold("Horizontal", -1, 50);
 		Assert.Equal("Sqaure", Player.RuneType);
 		Assert.Null(Game.Find("RuneCircle").transform.parent);
+		Game.Press("Escape");
+		Game.Find("Pause Menu").GetComponent<Pause_Menu_Button>().QuitLevel();
+		Game.Find("Main Menu").GetComponent<MainMenu>().BeginLevel();
+		Game.Run(1);
+		Assert.Equal(0, Player.ammo);
+		Game.Hold("Horizontal", 1, 20);
+		Assert.Same(Game.player.transform, Game.Find("RuneSquare").transform.parent);
 	}
 
 	[Fact]
