@@ -14,8 +14,8 @@ public class Gun_Control : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		//If the user fires and can fire
-		if(Input.GetButtonDown("Fire1") && Player.able_to_fire){
+		//If the user fires and can fire, and the game is not paused
+		if(Input.GetButtonDown("Fire1") && Player.able_to_fire && Time.timeScale != 0.0f){
 			// Ammo and charge are spent even when the ray hits nothing and no beam is fired.
 			FireBeam();
 			//Decrease amount of ammo

@@ -3,10 +3,13 @@ using Xunit;
 
 public class GunTests {
 	[Fact]
-	public void Fire1WhileUnableSpendsNothingAndStartsNoBeam () {
+	public void Fire1WhileUnableOrPausedSpendsNothingAndStartsNoBeam () {
 		Game.Load();
 		Game.Press("Fire1");
 		Game.Hold("Vertical", 1, 20);
+		Game.Press("Fire1");
+		Game.Run(32);
+		Game.Press("Escape");
 		Game.Press("Fire1");
 		Assert.Equal(3, Player.ammo);
 		Assert.False(Game.Find("Beam").GetComponent<Light>().enabled);
