@@ -14,7 +14,7 @@ public class Level_Gen : MonoBehaviour {
 		generic_room = (GameObject) Resources.Load("Prefabs/Map Tiles/Generic_Room");
 		start_room = (GameObject) Resources.Load("Prefabs/Map Tiles/Player_Start_Room");
 		//Build level!
-		Instantiate(start_room, new Vector3(10,0,10), new Quaternion(0,0,0,0));
+		Instantiate(start_room, new Vector3(10,0,10), Quaternion.identity);
 	}
 
 	// Update is called once per frame

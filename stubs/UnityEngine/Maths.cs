@@ -45,7 +45,7 @@ namespace UnityEngine {
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		internal Quaternion (N.Quaternion q) : this(q.X, q.Y, q.Z, q.W) {}
 		internal N.Quaternion n => new N.Quaternion(x, y, z, w);
-		internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
+		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 		public static Quaternion operator * (Quaternion a, Quaternion b) => new Quaternion(a.n * b.n);
 		internal Quaternion inverse => new Quaternion(N.Quaternion.Inverse(n));
 		internal Vector3 Rotate (Vector3 v) => new Vector3(N.Vector3.Transform(v.n, n));
