@@ -7,9 +7,6 @@ using Xunit;
 
 static class Game {
 	public static void Load (string level = "Main Level") {
-		Player.GotRune = Player.able_to_fire = false;
-		Player.ammo = 0;
-		Player.RuneType = null;
 		Charge_Bar.ChargeDisplay = 0;
 		Controller.pauseScreen = Engine.quit = false;
 		Time.timeScale = 1;
