@@ -75,21 +75,21 @@ public class Enemy : MonoBehaviour {
 				dx = player_object.transform.position.x - x;
 				dz = player_object.transform.position.z - z;
 				// These branches compute a compass yaw, clockwise from +z. For example dx=1 and
-				// dz=1 gives 90-45 = 45 degrees. The factor 57.29578 converts radians to degrees.
+				// dz=1 gives 90-45 = 45 degrees. Mathf.Rad2Deg converts radians to degrees.
 				if (dx > 0) {
 					if (dz > 0) {
-						destination_angle = 90 - Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) * 57.29578f;
+						destination_angle = 90 - Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) * Mathf.Rad2Deg;
 					} else if (dz < 0) {
-						destination_angle = 90 + Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) *57.29578f;
+						destination_angle = 90 + Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) * Mathf.Rad2Deg;
 					} else {
 						destination_angle = 90;
 					}  
 				} else {
 					if (dx < 0) {
 						if (dz > 0){
-							destination_angle = 270 + Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) *57.29578f;
+							destination_angle = 270 + Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) * Mathf.Rad2Deg;
 						} else if (dz < 0){
-							destination_angle = 270 - Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) *57.29578f;
+							destination_angle = 270 - Mathf.Atan (Mathf.Abs (dz) / Mathf.Abs (dx)) * Mathf.Rad2Deg;
 						} else {
 							destination_angle = 270;
 						}

@@ -81,6 +81,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = 57.29578f;
 		public static float Clamp (float value, float min, float max) => Math.Clamp(value, min, max);
 		public static float Atan (float f) => MathF.Atan(f);
 		public static float Abs (float f) => Math.Abs(f);
