@@ -31,9 +31,9 @@ public class Gun_Control : MonoBehaviour {
 	void FireBeam (){
 		RaycastHit hit;
 		//Set the ray equal to the center of the main_cam
-		Vector3 ray_origin = new Vector3 (main_cam.transform.position.x, main_cam.transform.position.y, main_cam.transform.position.z);
+		Vector3 ray_origin = main_cam.transform.position;
 		//Direction is staight along the positive z-axis of the main_cam
-		Vector3 ray_direction = new Vector3 (main_cam.transform.forward.x, main_cam.transform.forward.y, main_cam.transform.forward.z);
+		Vector3 ray_direction = main_cam.transform.forward;
 		//Create the ray cast
 		Ray ray = new Ray (ray_origin, ray_direction);
 		if (Physics.Raycast (ray, out hit)) {
